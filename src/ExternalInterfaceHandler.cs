@@ -178,3 +178,38 @@ public enum eEXTERNAL_REQ_TYPE
     /// </summary>
     sendLiveTileNotify,
 }
+
+/// <summary>
+/// Hands the game's requests to the phone's native side.
+/// </summary>
+public class ExternalInterfaceHandler : MonoBehaviour
+{
+    private static ExternalInterfaceHandler minstance;
+
+    // made on first use, and again after a scene change has destroyed it
+    public static ExternalInterfaceHandler Instance
+    {
+        get
+        {
+            if (minstance == null)
+            {
+                minstance = new GameObject("ExternalInterfaceHandler").AddComponent<ExternalInterfaceHandler>();
+            }
+            return minstance;
+        }
+    }
+
+    /// <summary>
+    /// Sends the request code with its data; no ad is asked once "remove ads" is bought.
+    /// </summary>
+    public void SendRequest(eEXTERNAL_REQ_TYPE eRequestType, string strData, string[] strArray)
+    {
+        bool bAdRequest = eRequestType == eEXTERNAL_REQ_TYPE.Show_Banner_Top_Ads || eRequestType == eEXTERNAL_REQ_TYPE.Show_Banner_Bottom_Ads
+            || eRequestType == eEXTERNAL_REQ_TYPE.Show_FullScreen_Ads || eRequestType == eEXTERNAL_REQ_TYPE.Show_Video_Ads;
+        if (bAdRequest && PlayerPrefs.GetInt("GameOfDeathAds") == 2)
+        {
+            return;
+        }
+        NativeSide.SendRequest((int)eRequestType, strData, strArray);
+    }
+}

@@ -175,9 +175,9 @@ public class XMLHandlerScript : MonoBehaviour
              
                   // Positions in the file are fractions of the screen, e.g. 0.5 on a 1024-wide
                   // screen gives x 512 after OnStart scaling of 1.0 times 1024.
-                  p = p * mfScreenwidth;
+                  p = p * mfScreenwidth * 1024;
 
-                  q = q * mfScreenheight;
+                  q = q * mfScreenheight * 768;
 
                   Vector3 pos = mainCamera.ScreenToWorldPoint(new Vector3(p,q,10));
 
