@@ -58,8 +58,7 @@ public class GameTests : IDisposable
         Run("wait 3.9");
         Assert.DoesNotContain("Show_FullScreen_Ads", mOutput.ToString());
         Run("wait 0.1");
-        string aOutput = mOutput.ToString();
-        Assert.True(aOutput.IndexOf("native request 6 Show_FullScreen_Ads") < aOutput.IndexOf("scene: GameScene"));
+        Assert.Matches("native request 6 Show_FullScreen_Ads\\s+scene: GameScene", mOutput.ToString());
         Assert.True(Button("play"));
     }
 
@@ -176,8 +175,10 @@ public class GameTests : IDisposable
         Assert.Equal(25, Shown("wBlock3").GetComponent<UpDwnMovementScript>().mcallingFunction);
         Assert.Equal(Shown("refJointImage").transform.position, Shown("ManAndRope").transform.position);
         Assert.Equal(400, Count._totalLevelScore);
+        Assert.Equal("backgroundBG1", Shown("GamePlayBckground").renderer.material.mainTexture.name);
         Assert.Contains(Player.Drawn, d => d.texture.name == "1");
         Assert.False(Count._gameStartCondition);
+        Assert.True(Count._gamePauseCondition);
         Run(Cross);
         Assert.True(Count._gameStartCondition);
         Assert.Empty(Player.Drawn);
@@ -198,6 +199,9 @@ public class GameTests : IDisposable
         Assert.Equal(9, Count._arrowCount);
         Assert.Contains("sound: arrowshoot", mOutput.ToString());
         Assert.False(aBow.transform.FindChild("ScalableArrow").renderer.enabled);
+        Count._arrowCount = 0;
+        Run(Shot);
+        Assert.Single(Player.Shown, o => o.name == "Arrow(Clone)");
     }
 
     [Fact]
