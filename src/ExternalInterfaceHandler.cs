@@ -184,18 +184,18 @@ public enum eEXTERNAL_REQ_TYPE
 /// </summary>
 public class ExternalInterfaceHandler : MonoBehaviour
 {
-    private static ExternalInterfaceHandler minstance;
+    private static ExternalInterfaceHandler mInstance;
 
     // made on first use, and again after a scene change has destroyed it
     public static ExternalInterfaceHandler Instance
     {
         get
         {
-            if (minstance == null)
+            if (mInstance == null)
             {
-                minstance = new GameObject("ExternalInterfaceHandler").AddComponent<ExternalInterfaceHandler>();
+                mInstance = new GameObject("ExternalInterfaceHandler").AddComponent<ExternalInterfaceHandler>();
             }
-            return minstance;
+            return mInstance;
         }
     }
 
@@ -204,9 +204,9 @@ public class ExternalInterfaceHandler : MonoBehaviour
     /// </summary>
     public void SendRequest(eEXTERNAL_REQ_TYPE eRequestType, string strData, string[] strArray)
     {
-        bool bAdRequest = eRequestType == eEXTERNAL_REQ_TYPE.Show_Banner_Top_Ads || eRequestType == eEXTERNAL_REQ_TYPE.Show_Banner_Bottom_Ads
+        bool aAdRequest = eRequestType == eEXTERNAL_REQ_TYPE.Show_Banner_Top_Ads || eRequestType == eEXTERNAL_REQ_TYPE.Show_Banner_Bottom_Ads
             || eRequestType == eEXTERNAL_REQ_TYPE.Show_FullScreen_Ads || eRequestType == eEXTERNAL_REQ_TYPE.Show_Video_Ads;
-        if (bAdRequest && PlayerPrefs.GetInt("GameOfDeathAds") == 2)
+        if (aAdRequest && PlayerPrefs.GetInt("GameOfDeathAds") == 2)
         {
             return;
         }

@@ -4,48 +4,21 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 // One test a job, driven by the host's typed commands through the scenes that host/ builds.
-public class GameTests : IDisposable
+public class GameTests : GameSession
 {
     const string Play = "click 200 500", Sound = "click 830 475", Instructions = "click 250 625", Credits = "click 680 625";
     const string Menu = "click 900 70", Level1 = "click 255 275", Level2 = "click 369 275", Cross = "click 730 540";
-    const string Down = "click 840 625", Up = "click 840 290", Back = "click 875 80", Shot = "drag 102 384 40 420";
+    const string Down = "click 840 625", Back = "click 875 80", Shot = "drag 102 384 40 420";
 
-    readonly StringWriter mOutput = new StringWriter();
-    readonly string mPrefs = Path.GetTempFileName();
-
-    public GameTests()
+    public GameTests() : base(string.Empty)
     {
-        Console.SetOut(mOutput);
-        Scenes.Start(mPrefs);
-    }
-
-    public void Dispose()
-    {
-        File.Delete(mPrefs);
-    }
-
-    static void Run(params string[] commands)
-    {
-        foreach (string aCommand in commands)
-        {
-            Program.Run(aCommand);
-        }
     }
 
     static bool Button(string background)
     {
         return Player.Drawn.Any(d => d.kind == "button" && d.texture.name == background);
     }
-
-    static GameObject Shown(string name)
-    {
-        return Player.Shown.FirstOrDefault(o => o.name == name + "(Clone)");
-    }
-
-    static ObjectCount Count { get { return LevelManager.instance._GameManager.GetComponent<ObjectCount>(); } }
 
     static void StartLevel1()
     {

@@ -5,37 +5,12 @@ using UnityEngine;
 using Xunit;
 
 // The rules the jobs rest on, related cases grouped.
-public class RuleTests : IDisposable
+public class RuleTests : GameSession
 {
-    readonly string mPrefs = Path.GetTempFileName();
-
-    public RuleTests()
+    public RuleTests() : base("UnLockLevel=2\n")
     {
-        Console.SetOut(new StringWriter());
-        File.WriteAllText(mPrefs, "UnLockLevel=2\n");
-        Scenes.Start(mPrefs);
         Run("wait 4", "click 200 500");
     }
-
-    public void Dispose()
-    {
-        File.Delete(mPrefs);
-    }
-
-    static void Run(params string[] commands)
-    {
-        foreach (string aCommand in commands)
-        {
-            Program.Run(aCommand);
-        }
-    }
-
-    static GameObject Shown(string name)
-    {
-        return Player.Shown.LastOrDefault(o => o.name == name + "(Clone)");
-    }
-
-    static ObjectCount Count { get { return LevelManager.instance._GameManager.GetComponent<ObjectCount>(); } }
 
     static string[] Levels()
     {
