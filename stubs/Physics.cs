@@ -87,7 +87,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
+        static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
 
         static HashSet<(Collider, Collider)> sTouching = new HashSet<(Collider, Collider)>();
 
@@ -104,7 +104,6 @@ namespace UnityEngine
                 return false;
             }
             hitInfo.collider = aNearest;
-            hitInfo.distance = aNearest.Center.z - aNearest.Extents.z - ray.origin.z;
             return true;
         }
 
