@@ -89,10 +89,10 @@ public static class Program
         }
         Console.WriteLine("objects (world position, screen pixels, z rotation, texture):");
         Camera aCamera = Camera.main;
+        float aPixels = Screen.height / (2 * aCamera.orthographicSize);
         foreach (GameObject aObject in Player.Shown)
         {
             Vector3 aPosition = aObject.transform.position;
-            float aPixels = Screen.height / (2 * aCamera.orthographicSize);
             float aX = Screen.width / 2f + (aPosition.x - aCamera.transform.position.x) * aPixels;
             float aY = Screen.height / 2f - (aPosition.y - aCamera.transform.position.y) * aPixels;
             Texture aTexture = aObject.renderer.material.mainTexture;
