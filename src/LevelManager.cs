@@ -148,8 +148,8 @@ public class LevelManager : MonoBehaviour
         }
 
         // top and bottom strip
-        GUI.DrawTexture(new Rect((120.0f * (mfScreenwidth / 1024)), (195.0f * (mfScreenheight / 768)), strip1.width * (mfScreenwidth / 1024), (strip1.height * (mfScreenheight / 1024))), strip1);
-        GUI.DrawTexture(new Rect((120.0f * (mfScreenwidth / 1024)), (640.0f * (mfScreenheight / 768)), strip2.width * (mfScreenwidth / 1024), (strip2.height * (mfScreenheight / 1024))), strip2);
+        GUI.DrawTexture(new Rect((120.0f * (mfScreenwidth / 1024)), (195.0f * (mfScreenheight / 768)), strip1.width * (mfScreenwidth / 1024), (strip1.height * (mfScreenheight / 768))), strip1);
+        GUI.DrawTexture(new Rect((120.0f * (mfScreenwidth / 1024)), (640.0f * (mfScreenheight / 768)), strip2.width * (mfScreenwidth / 1024), (strip2.height * (mfScreenheight / 768))), strip2);
 
         // grouing to display level selection in container dimension on the screen
         GUI.BeginGroup(new Rect(210.0f * mfScreenwidth / 1024, 230.0f * mfScreenheight /768, mfScreenwidth / 1.2f, mfScreenheight / 1.8f));

@@ -161,11 +161,11 @@ public class XMLHandlerScript : MonoBehaviour
               
                   // Each item needs at least seven values in order: name, x, y, rotation, an
                   // unused fifth, physics type and collision type; fewer values throw here.
-                  float p = float.Parse(alAttributeValuesForItem[1].ToString());
+                  float p = float.Parse(alAttributeValuesForItem[1].ToString(), System.Globalization.CultureInfo.InvariantCulture);
              
-                  float q = float.Parse(alAttributeValuesForItem[2].ToString());
+                  float q = float.Parse(alAttributeValuesForItem[2].ToString(), System.Globalization.CultureInfo.InvariantCulture);
              
-                  float rot = float.Parse(alAttributeValuesForItem[3].ToString());
+                  float rot = float.Parse(alAttributeValuesForItem[3].ToString(), System.Globalization.CultureInfo.InvariantCulture);
              
                   int 
                     

@@ -155,6 +155,12 @@ public class GameTests : GameSession
         Run(Cross);
         Assert.True(Count._gameStartCondition);
         Assert.Empty(Player.Drawn);
+
+        // the level file's dotted decimals on a phone whose locale writes a comma
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        Run("key Escape", Level1);
+        System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+        Assert.Equal(new Vector3(-1.024f, 0.768f, 0), Shown("firingArrow").transform.position);
     }
 
     [Fact]
