@@ -11,7 +11,7 @@ public class XMLHandlerScript : MonoBehaviour
         
         _manCount;
 
-    TextAsset _LevelData;
+    TextAsset mLevelData;
 
     float 
        
@@ -72,7 +72,7 @@ public class XMLHandlerScript : MonoBehaviour
 
         ArrayList 
   
-            al = new ArrayList(),
+            alTags = new ArrayList(),
 
             alAttributeValue = new ArrayList(),
         
@@ -80,7 +80,7 @@ public class XMLHandlerScript : MonoBehaviour
       
         string 
       
-            index =null,
+            tagName =null,
             
             Attributevalue = null,
            
@@ -123,18 +123,18 @@ public class XMLHandlerScript : MonoBehaviour
               // A new opening tag drops values left over from any earlier item.
               if(strTag.IndexOf("<")!=-1&&strTag.IndexOf("/")==-1)
               {
-                  index = strTag.Replace("<",string.Empty);
+                  tagName = strTag.Replace("<",string.Empty);
 
-                  al.Add(index);
+                  alTags.Add(tagName);
               
                   alAttributeValuesForItem.Clear();
               }
 
               if(strTag.IndexOf("<")!=-1&&strTag.IndexOf("/")!=-1)
               {
-                  index = strTag.Replace("</",string.Empty);
+                  tagName = strTag.Replace("</",string.Empty);
 
-                  al.Add(index);
+                  alTags.Add(tagName);
               
                   continue;
               }
@@ -148,8 +148,8 @@ public class XMLHandlerScript : MonoBehaviour
               else if(strTag.IndexOf("/")!=-1)
               {
                   // Remove with an int takes out a boxed value equal to that number, which the
-                  // string entries never match, so this leaves al as it is.
-                  al.Remove(al.Count-1);
+                  // string entries never match, so this leaves alTags as it is.
+                  alTags.Remove(alTags.Count-1);
 
                   Attributevalue = strTag.Replace("/", string.Empty);
 
@@ -161,27 +161,27 @@ public class XMLHandlerScript : MonoBehaviour
               
                   // Each item needs at least seven values in order: name, x, y, rotation, an
                   // unused fifth, physics type and collision type; fewer values throw here.
-                  float p = float.Parse(alAttributeValuesForItem[1].ToString(), System.Globalization.CultureInfo.InvariantCulture);
+                  float x = float.Parse(alAttributeValuesForItem[1].ToString(), System.Globalization.CultureInfo.InvariantCulture);
              
-                  float q = float.Parse(alAttributeValuesForItem[2].ToString(), System.Globalization.CultureInfo.InvariantCulture);
+                  float y = float.Parse(alAttributeValuesForItem[2].ToString(), System.Globalization.CultureInfo.InvariantCulture);
              
                   float rot = float.Parse(alAttributeValuesForItem[3].ToString(), System.Globalization.CultureInfo.InvariantCulture);
              
                   int 
                     
-                  param5 = int.Parse(alAttributeValuesForItem[5].ToString()),
+                  phyType = int.Parse(alAttributeValuesForItem[5].ToString()),
                  
-                  param6 = int.Parse(alAttributeValuesForItem[6].ToString());
+                  colType = int.Parse(alAttributeValuesForItem[6].ToString());
              
                   // Positions in the file are fractions of the screen, e.g. 0.5 on a 1024-wide
                   // screen gives x 512 after OnStart scaling of 1.0 times 1024.
-                  p = p * mfScreenwidth * 1024;
+                  x = x * mfScreenwidth * 1024;
 
-                  q = q * mfScreenheight * 768;
+                  y = y * mfScreenheight * 768;
 
-                  Vector3 pos = mainCamera.ScreenToWorldPoint(new Vector3(p,q,10));
+                  Vector3 pos = mainCamera.ScreenToWorldPoint(new Vector3(x,y,10));
 
-                  ObjectInstatiation(objName,pos,rot,param5,param6,i);
+                  ObjectInstatiation(objName,pos,rot,phyType,colType,i);
              
                   i++;
 
@@ -189,7 +189,7 @@ public class XMLHandlerScript : MonoBehaviour
 
                   alAttributeValue.Clear();
 
-                  al.RemoveAt(al.Count-1);
+                  alTags.RemoveAt(alTags.Count-1);
               }
               else if(strTag.IndexOf("\"")!=-1)
               {
@@ -290,17 +290,17 @@ public class XMLHandlerScript : MonoBehaviour
         {
             // These prefabs must have physics type 1 or 2 to carry the box collider cast here, or
             // the cast is null.
-            BoxCollider BoxColliderSize = (BoxCollider)mObjectArray [i].collider;
+            BoxCollider boxCollider = (BoxCollider)mObjectArray [i].collider;
             if(prefab.name == "firingArrow")
             {
-                BoxColliderSize.size = new Vector3(0.8f,0.8f,2.0f);
+                boxCollider.size = new Vector3(0.8f,0.8f,2.0f);
                 //centre posint from where the collider grows in size
-                BoxColliderSize.center = new Vector3(0,0,0);
+                boxCollider.center = Vector3.zero;
             }
             else  
             {
-                BoxColliderSize.size = new Vector3(0.92f,0.5f,2.0f);
-                BoxColliderSize.center = new Vector3(0,0.25f,0);
+                boxCollider.size = new Vector3(0.92f,0.5f,2.0f);
+                boxCollider.center = new Vector3(0,0.25f,0);
             }
         }
 
@@ -396,14 +396,14 @@ public class XMLHandlerScript : MonoBehaviour
         GetComponent<GameplayScene>().GamePlayBg(mBackGround, mBow, _gameLevel);
         mBow.transform.rotation = Quaternion.identity;
 
-        _LevelData = Resources.Load("LevelData/LevelData" + _gameLevel) as TextAsset;
+        mLevelData = Resources.Load("LevelData/LevelData" + _gameLevel) as TextAsset;
 
         mmanAndropePrefab = Resources.Load("Prefab/ManAndRope") as GameObject;
 
         // This scales the loaded prefab asset itself, so every man spawned afterwards uses it.
         mmanAndropePrefab.transform.localScale = new Vector3(mfScreenwidth, mfScreenheight,0.8f);
 
-        ParsingAttributes(_LevelData);
+        ParsingAttributes(mLevelData);
 
         // Score depends on how many men the file placed; above five it keeps its earlier value.
         if (GetComponent<ObjectCount>()._manCount == 1)
@@ -473,31 +473,31 @@ public class XMLHandlerScript : MonoBehaviour
     
         //for setting the background
 
-        GameObject prefab5 = Resources.Load("Prefab/GamePlayBckground") as GameObject;
+        GameObject backGroundPrefab = Resources.Load("Prefab/GamePlayBckground") as GameObject;
 
         mBackGroundImage = (Resources.Load("Arts/PlayArea/backgroundBG1") as Texture);
 
-        mBackGround = Instantiate(prefab5,new Vector3(0,0,1),prefab5.transform.rotation) as GameObject;
+        mBackGround = Instantiate(backGroundPrefab,new Vector3(0,0,1),backGroundPrefab.transform.rotation) as GameObject;
    
 
         mBackGround.transform.localScale = new Vector3((mBackGroundImage.width * mfScreenwidth) / 100, (mBackGroundImage.height * mfScreenheight) / 100,1.0f);
     
         //for setting the bow at leftmang position
 
-        GameObject onlyBow = Resources.Load("Prefab/Bow") as GameObject;
+        GameObject bowPrefab = Resources.Load("Prefab/Bow") as GameObject;
 
-        Texture mBowImage = (Resources.Load("Arts/PlayArea/ArrowAnim_1") as Texture);
-        Texture mScalableArrowImage = (Resources.Load("Arts/PlayArea/ScalableArrow") as Texture);
-        mBow = Instantiate(onlyBow,new Vector3(0,0,00),onlyBow.transform.rotation) as GameObject;
+        Texture bowImage = (Resources.Load("Arts/PlayArea/ArrowAnim_1") as Texture);
+        Texture scalableArrowImage = (Resources.Load("Arts/PlayArea/ScalableArrow") as Texture);
+        mBow = Instantiate(bowPrefab,Vector3.zero,bowPrefab.transform.rotation) as GameObject;
    
 
-        mBow.transform.localScale = new Vector3((mBowImage.width * mfScreenwidth) / 100, (mBowImage.height * mfScreenheight) / 100,0.001f);
+        mBow.transform.localScale = new Vector3((bowImage.width * mfScreenwidth) / 100, (bowImage.height * mfScreenheight) / 100,0.001f);
     
         //ScalableArrow setting
 
-        Transform SACT = mBow.transform.FindChild("ScalableArrow");
+        Transform scalableArrow = mBow.transform.FindChild("ScalableArrow");
 
-        SACT.localScale = new Vector3((mScalableArrowImage.width * mfScreenwidth) / 100, (mScalableArrowImage.height * mfScreenheight) / 100,0.001f);
+        scalableArrow.localScale = new Vector3((scalableArrowImage.width * mfScreenwidth) / 100, (scalableArrowImage.height * mfScreenheight) / 100,0.001f);
         //settler game level for game play
         GamePlayObjectLoad();
     }
