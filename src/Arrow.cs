@@ -57,8 +57,8 @@ public class Arrow : MonoBehaviour {
 						_collidingObject.collider.enabled = false;
 						mbow = mhit.collider.transform.parent.gameObject;
 						
-						Texture loadAnim1 = Resources.Load("Arts/PlayArea/ArrowAnim_2") as Texture;
-						mbow.renderer.material.mainTexture = loadAnim1;
+						Texture loadAnim2 = Resources.Load("Arts/PlayArea/ArrowAnim_2") as Texture;
+						mbow.renderer.material.mainTexture = loadAnim2;
 						mbow.transform.FindChild("ScalableArrow").renderer.enabled = true;
 						mbrun = true;		
 						_arrowcreation = true;
@@ -77,8 +77,8 @@ public class Arrow : MonoBehaviour {
 									
 									// The bow faces away from the cursor, so pulling back points
 									// the shot forward.
-									Vector3 mrotation = mainCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,10)) - new Vector3(mbow.transform.position.x,mbow.transform.position.y,0);
-									mbow.transform.right = -mrotation;
+									Vector3 bowToCursor = mainCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,10)) - new Vector3(mbow.transform.position.x,mbow.transform.position.y,0);
+									mbow.transform.right = -bowToCursor;
 									ArrowVelocity();
 									
 								}
@@ -97,8 +97,8 @@ public class Arrow : MonoBehaviour {
 				_arrowcreation = false;
 				
 				ArrowRelease();
-				AudioClip _sArrowShooting = Resources.Load("Sounds/arrowshoot") as AudioClip;
-				Camera.main.transform.audio.clip = _sArrowShooting;
+				AudioClip aArrowShootSound = Resources.Load("Sounds/arrowshoot") as AudioClip;
+				Camera.main.transform.audio.clip = aArrowShootSound;
 				Camera.main.transform.audio.Play();
 				
 				BowInitialTexture();
@@ -115,9 +115,9 @@ public class Arrow : MonoBehaviour {
 		Texture arrowTexture = Resources.Load("Arts/PlayArea/arrow") as Texture;
 		mArrowPrefab.transform.localScale = new Vector3(arrowTexture.width * mfScreenwidth/100,arrowTexture.height * mfScreenheight/100 ,0.05f);
 		
-		BoxCollider _box = (BoxCollider)mArrowPrefab.collider;
-		_box.size = new Vector3(0.6f,0.5f,2f);
-		_box.center = new Vector3(0,0,0);
+		BoxCollider box = (BoxCollider)mArrowPrefab.collider;
+		box.size = new Vector3(0.6f,0.5f,2f);
+		box.center = Vector3.zero;
 
 	}
 	
@@ -150,30 +150,30 @@ public class Arrow : MonoBehaviour {
 	
 	void ArrowVelocity(){
 		
-		float marrowDistance = Vector3.Distance(new Vector3(mbow.transform.position.x,mbow.transform.position.y,mbow.transform.position.z),mainCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,10)));
+		float arrowDistance = Vector3.Distance(mbow.transform.position,mainCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,10)));
 
 		// Clamps pull length to 0.25..1 world units; zero is left as is. Example: 0.1 becomes
 		// 0.25, 1.7 becomes 1.
-		if(marrowDistance > 0 && marrowDistance <= 0.25f){
-			marrowDistance = 0.25f;
+		if(arrowDistance > 0 && arrowDistance <= 0.25f){
+			arrowDistance = 0.25f;
 		}
 		
-		if(marrowDistance > 1){
-			marrowDistance = 1.0f;
+		if(arrowDistance > 1){
+			arrowDistance = 1.0f;
 		}
 		
 		
 		// Speed scales with the long-over-short screen ratio, so portrait and landscape give the
 		// same speed. Example: pull 1 at 1024x768 gives 1*12*1.333 = 16.
 		if(Screen.width > Screen.height){
-			marrowVelocity = marrowDistance * 1.2f *10f * ((float)Screen.width/(float)Screen.height);
+			marrowVelocity = arrowDistance * 1.2f *10f * ((float)Screen.width/Screen.height);
 		}
 		else{
-			marrowVelocity = marrowDistance * 1.2f *10f * ((float)Screen.height/(float)Screen.width);
+			marrowVelocity = arrowDistance * 1.2f *10f * ((float)Screen.height/Screen.width);
 		}
 
 		// Stretches the drawn arrow with the pull, from 0.625 at minimum pull to 2.5 at full.
-		mbow.transform.FindChild("ScalableArrow").localScale = new Vector3(marrowDistance*2.5f,0.3f,0.0001f);
+		mbow.transform.FindChild("ScalableArrow").localScale = new Vector3(arrowDistance*2.5f,0.3f,0.0001f);
 		
 	}
 }
