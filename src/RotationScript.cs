@@ -3,7 +3,7 @@ using UnityEngine;
 // this script working for rotating or swinging the platform 
 public class RotationScript : MonoBehaviour
 {
-    private float mfScreeheight; // for adjusting the height
+    private float mfScreenheight; // for adjusting the height
     private float angle; // rotation angle
 
     public int mcallingFunction; // for setting the angle of platform it is from here ParalysisScript_handler_4 because of constaints
@@ -11,14 +11,14 @@ public class RotationScript : MonoBehaviour
 	// Use this for initialization
 	void Start () 
     {
-        mfScreeheight = Screen.height;
+        mfScreenheight = Screen.height;
         if(mcallingFunction == 36) // rotate platform anti-clockwise
         {
-            angle = 5.0f * (mfScreeheight / 768);
+            angle = 5.0f * (mfScreenheight / 768);
         }
         if(mcallingFunction == 37) // rotate platform clockwise
         {
-            angle = -5.0f * (mfScreeheight / 768);
+            angle = -5.0f * (mfScreenheight / 768);
         }
 	}
 	

@@ -5,8 +5,8 @@ using UnityEngine;
 public class Straightmovement : MonoBehaviour 
 {
     private Camera mmaincamera;  // To adjust position acrros different scenario like camera and platform position acroos Main camera position and screen size
-    private float mfScreewidth; // for calulcating Screen Width
-    private float mfScreeheight; // for calulcating Screen Height
+    private float mfScreenwidth; // for calulcating Screen Width
+    private float mfScreenheight; // for calulcating Screen Height
     private Vector3 mstartPosition; // for storing Starting position from where it starts
     private Vector3 mendPosition; // for storing Ending position where platform has to end
     private float mspeed; // for setting platform speed
@@ -20,18 +20,18 @@ public class Straightmovement : MonoBehaviour
     {
         // initlisting various variable over here
         mmaincamera = Camera.main;
-        mfScreewidth = Screen.width;
-        mfScreeheight = Screen.height;
+        mfScreenwidth = Screen.width;
+        mfScreenheight = Screen.height;
         // Adjusting platform to actual Size and position on camera irrespective of ScreenSize on android,windows
-        mstartPosition = mmaincamera.ScreenToWorldPoint(Vector3.zero + new Vector3(0, 0, 10));
-        mendPosition = mmaincamera.ScreenToWorldPoint(new Vector3(mfScreewidth, mfScreeheight, 10));
+        mstartPosition = mmaincamera.ScreenToWorldPoint(new Vector3(0, 0, 10));
+        mendPosition = mmaincamera.ScreenToWorldPoint(new Vector3(mfScreenwidth, mfScreenheight, 10));
         if(mcallingFunction == 41 || mcallingFunction == 21 || mcallingFunction == 22) // set speed acording to screen size
         {
-            mspeed = 3.0f * (mfScreeheight / 768);
+            mspeed = 3.0f * (mfScreenheight / 768);
         }
         else
         {
-            mspeed = 5.0f * (mfScreeheight / 768);
+            mspeed = 5.0f * (mfScreenheight / 768);
         }
     }
 
@@ -55,7 +55,7 @@ public class Straightmovement : MonoBehaviour
     private void UpMovement()
     {
         // move the position of plaform upwards
-        transform.position = Vector3.MoveTowards(new Vector3(transform.position.x, transform.position.y, transform.position.z), new Vector3(transform.position.x, mendPosition.y + transform.localScale.y, transform.position.z), (mspeed * Time.smoothDeltaTime));
+        transform.position = Vector3.MoveTowards(transform.position, new Vector3(transform.position.x, mendPosition.y + transform.localScale.y, transform.position.z), (mspeed * Time.smoothDeltaTime));
         // if position is equal to end position then set the start position again so it will loop untill pause is pressed
         if (transform.position == new Vector3(transform.position.x, mendPosition.y + transform.localScale.y, transform.position.z))
         {
@@ -66,7 +66,7 @@ public class Straightmovement : MonoBehaviour
     private void downMovement()
     {
         // move the position of platform downwards
-        transform.position = Vector3.MoveTowards(new Vector3(transform.position.x, transform.position.y, transform.position.z), new Vector3(transform.position.x, mstartPosition.y - transform.localScale.y, transform.position.z), (mspeed * Time.smoothDeltaTime));
+        transform.position = Vector3.MoveTowards(transform.position, new Vector3(transform.position.x, mstartPosition.y - transform.localScale.y, transform.position.z), (mspeed * Time.smoothDeltaTime));
 
         // if position is equal to end position then set the start position again so it will loop untill pause is pressed
         if (transform.position == new Vector3(transform.position.x, mstartPosition.y - transform.localScale.y, transform.position.z))

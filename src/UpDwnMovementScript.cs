@@ -8,9 +8,9 @@ public class UpDwnMovementScript : MonoBehaviour
 {
     Camera mmaincamera;
     
-    float mfScreewidth;
+    float mfScreenwidth;
     
-    float mfScreeheight;
+    float mfScreenheight;
     
     Vector3 mstartPosition;
     
@@ -31,35 +31,35 @@ public class UpDwnMovementScript : MonoBehaviour
     {
         mmaincamera = Camera.main;
 
-        mfScreewidth = Screen.width;
+        mfScreenwidth = Screen.width;
 
-        mfScreeheight = Screen.height;
+        mfScreenheight = Screen.height;
 
         // Only codes 25, 26 and 43 set the two targets; any other code leaves both at zero.
         if(mcallingFunction == 25)
         {
-            mstartPosition = mmaincamera.ScreenToWorldPoint(new Vector3(mfScreewidth/1.72f,mfScreeheight/1.72f,10));
+            mstartPosition = mmaincamera.ScreenToWorldPoint(new Vector3(mfScreenwidth/1.72f,mfScreenheight/1.72f,10));
 
-            mendPosition = mmaincamera.ScreenToWorldPoint(new Vector3(mfScreewidth/4.1f,mfScreeheight/4.1f,10));
+            mendPosition = mmaincamera.ScreenToWorldPoint(new Vector3(mfScreenwidth/4.1f,mfScreenheight/4.1f,10));
         }
 
         if(mcallingFunction == 26)
         {
-            mstartPosition = mmaincamera.ScreenToWorldPoint(new Vector3(mfScreewidth*0.85f,mfScreeheight*0.85f,10));
+            mstartPosition = mmaincamera.ScreenToWorldPoint(new Vector3(mfScreenwidth*0.85f,mfScreenheight*0.85f,10));
 
-            mendPosition = mmaincamera.ScreenToWorldPoint(new Vector3(mfScreewidth/1.72f,mfScreeheight/1.72f,10));
+            mendPosition = mmaincamera.ScreenToWorldPoint(new Vector3(mfScreenwidth/1.72f,mfScreenheight/1.72f,10));
         }
 
         if(mcallingFunction == 43)
         {
-            mstartPosition = mmaincamera.ScreenToWorldPoint(new Vector3(mfScreewidth*0.72f,mfScreeheight*0.72f,10));
+            mstartPosition = mmaincamera.ScreenToWorldPoint(new Vector3(mfScreenwidth*0.72f,mfScreenheight*0.72f,10));
 
-            mendPosition = mmaincamera.ScreenToWorldPoint(new Vector3(mfScreewidth/4,mfScreeheight/4,10));
+            mendPosition = mmaincamera.ScreenToWorldPoint(new Vector3(mfScreenwidth/4,mfScreenheight/4,10));
         }
 
         // Speed is 2 world units per second at a 768-pixel-high screen and scales with height,
         // e.g. 4 at 1536 pixels.
-        mspeed = 2*(mfScreeheight/768);
+        mspeed = 2*(mfScreenheight/768);
     }
 	
 	// Update is called once per frame
