@@ -65,10 +65,10 @@ public class MainSceneManager : MonoBehaviour
     private bool mbMenuBtnCreateCondition;
 
     // some vectors variable for swinging of play Button and star Button
-    private Rect mrect1;
-    private Rect mrect2;
-    private Rect mrect3;
-    private Rect mrect4;
+    private Rect mplayButtonRect;
+    private Rect msoundButtonRect;
+    private Rect minstructionButtonRect;
+    private Rect mcreditButtonRect;
     private float mheight;
     private float mwidth;
     private float mRwidth;
@@ -287,10 +287,10 @@ public class MainSceneManager : MonoBehaviour
         msoundButtonOnTexture = Resources.Load("Arts/MainMenuImages/MainMenuSoundOn") as Texture;
         msoundButtonOffTexture = Resources.Load("Arts/MainMenuImages/MainMenuSoundOff") as Texture;
 
-        mrect1 = new Rect((100.0f * mfScreenwidth), (450.0f * mfScreenheight), (mplayButtonTexture.width * mfScreenwidth), (mplayButtonTexture.height * mfScreenheight));
-        mrect2 = new Rect((780.0f * mfScreenwidth), (425.0f * mfScreenheight), (msoundButtonOnTexture.width * mfScreenwidth), (msoundButtonOnTexture.height * mfScreenheight));
-        mrect3 = new Rect((150.0f * mfScreenwidth), (585.0f * mfScreenheight), (minstructionButtonTexture.width * mfScreenwidth), (minstructionButtonTexture.height * mfScreenheight));
-        mrect4 = new Rect((580.0f * mfScreenwidth), (585.0f * mfScreenheight), (mcreditButtonTexture.width * mfScreenwidth), (mcreditButtonTexture.height * mfScreenheight));
+        mplayButtonRect = new Rect((100.0f * mfScreenwidth), (450.0f * mfScreenheight), (mplayButtonTexture.width * mfScreenwidth), (mplayButtonTexture.height * mfScreenheight));
+        msoundButtonRect = new Rect((780.0f * mfScreenwidth), (425.0f * mfScreenheight), (msoundButtonOnTexture.width * mfScreenwidth), (msoundButtonOnTexture.height * mfScreenheight));
+        minstructionButtonRect = new Rect((150.0f * mfScreenwidth), (585.0f * mfScreenheight), (minstructionButtonTexture.width * mfScreenwidth), (minstructionButtonTexture.height * mfScreenheight));
+        mcreditButtonRect = new Rect((580.0f * mfScreenwidth), (585.0f * mfScreenheight), (mcreditButtonTexture.width * mfScreenwidth), (mcreditButtonTexture.height * mfScreenheight));
         mwidth = 0;
         mheight = 0;
         mRwidth = 1.5f;
