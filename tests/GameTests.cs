@@ -4,7 +4,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job, driven by the host's typed commands through the scenes that host/ builds.
+// One test for each part of the game, driven by the host's typed commands through the scenes
+// that host/ builds.
 public class GameTests : GameSession
 {
     const string Play = "click 200 500", Sound = "click 830 475", Instructions = "click 250 625", Credits = "click 680 625";

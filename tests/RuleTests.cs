@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules the jobs rest on, related cases grouped.
+// The rules the game rests on, related cases grouped.
 public class RuleTests : GameSession
 {
     public RuleTests() : base("UnLockLevel=2\n")
